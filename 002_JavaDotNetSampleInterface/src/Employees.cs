@@ -5,6 +5,7 @@ namespace JavaDotNetSampleInterface {
     using Ch.Elca.Iiop;
     using Ch.Elca.Iiop.Idl;
     using Ch.Elca.Iiop.Interception;
+    using InterfaceTypeAttribute = Ch.Elca.Iiop.Idl.InterfaceTypeAttribute;
 
     #region Types declarations
 
