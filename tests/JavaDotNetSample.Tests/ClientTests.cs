@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using EmployeesServer;
 using JavaDotNetSample;
+using JavaDotNetSampleInterface;
 using Xunit;
 
 namespace JavaDotNetSample.Tests
@@ -67,6 +69,31 @@ namespace JavaDotNetSample.Tests
 			string[] lines = RunClient(FreePort());
 			Assert.StartsWith("JavaDotNetSample.CorbaManagerException: Unable to connect to object: Employees", lines[0]);
 			Assert.Equal("Press Enter to finish...", lines[lines.Length - 1]);
+		}
+
+		//CorbaManager is static, so its rules are checked in one test
+		[Fact]
+		public void CorbaManagerRegistersAndResolvesObjects(){
+			Assert.Equal("Corba Manager not initialized",
+				Assert.Throws<CorbaManagerException>(() => CorbaManager.GetObject("Employees")).Message);
+			int port = FreePort();
+			Process server = StartServer(port);
+			try{
+				CorbaManager.Init("localhost", port);
+				Assert.Equal("Corba Manager already initialized",
+					Assert.Throws<CorbaManagerException>(() => CorbaManager.Init("localhost", port)).Message);
+
+				CorbaManager.RegisterObject("Staff", new EmployeesImpl(new[] { new Employee(5, "Cy", "Dee", 10) }));
+				Employees staff = (Employees)(object)CorbaManager.GetObject("Staff");
+				Assert.Equal(5, staff.GetAll()[0].ID);
+				Assert.Equal("Cy", staff.GetByID(5).FirstName);
+
+				CorbaManagerException e = Assert.Throws<CorbaManagerException>(() => CorbaManager.GetObject("Nobody"));
+				Assert.Equal("Unable to connect to object: Nobody", e.Message);
+				Assert.NotNull(e.InnerException);
+			}finally{
+				server.Kill();
+			}
 		}
 	}
 }
