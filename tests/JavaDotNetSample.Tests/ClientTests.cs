@@ -31,6 +31,7 @@ namespace JavaDotNetSample.Tests
 			File.WriteAllLines(file, new[] { "1,Ann,Lee,1500", "7,Bob,Ray,900" });
 			Process server = Mono("EmployeesServer.exe", "\"" + file + "\" " + port);
 			Assert.NotNull(server.StandardOutput.ReadLine());
+			File.Delete(file);
 			return server;
 		}
 
