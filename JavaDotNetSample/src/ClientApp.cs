@@ -28,7 +28,7 @@ namespace JavaDotNetSample
 				CorbaManager.Init("localhost", port);
 				
 				//gets the Employees instance from the naming service
-				Employees employees = (Employees)(object)CorbaManager.GetObject("Employees");
+				Employees employees = (Employees)CorbaManager.GetObject("Employees");
 				Console.WriteLine("Connected to server...");
 
 				//calls to employees

@@ -51,7 +51,7 @@ namespace JavaDotNetSample
 
 				try{
 					//set up corba
-					Ch.Elca.Iiop.IiopChannel ch = new Ch.Elca.Iiop.IiopChannel(0);
+					IiopChannel ch = new IiopChannel(0);
 					// Registering a second channel under the same name throws, which is why Init
 					// refuses a second call.
 					ChannelServices.RegisterChannel(ch);

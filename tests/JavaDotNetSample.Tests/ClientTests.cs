@@ -85,7 +85,7 @@ namespace JavaDotNetSample.Tests
 					Assert.Throws<CorbaManagerException>(() => CorbaManager.Init("localhost", port)).Message);
 
 				CorbaManager.RegisterObject("Staff", new EmployeesImpl(new[] { new Employee(5, "Cy", "Dee", 10) }));
-				Employees staff = (Employees)(object)CorbaManager.GetObject("Staff");
+				Employees staff = (Employees)CorbaManager.GetObject("Staff");
 				Assert.Equal(5, staff.GetAll()[0].ID);
 				Assert.Equal("Cy", staff.GetByID(5).FirstName);
 
